@@ -29,5 +29,21 @@ namespace Konscious.Security.Cryptography
         /// Wraps a native object that already exists. No native constructor runs here.
         /// </summary>
         public Blake2bNormal(IntPtr pointer) : base(pointer) { }
+
+        public unsafe Blake2bNormal(int hashBytes) : this(IL2CPP.il2cpp_object_new(Il2CppClassPointerStore<Blake2bNormal>.NativeClassPtr))
+        {
+            void** args = stackalloc void*[] { &hashBytes };
+            IntPtr exc = IntPtr.Zero;
+            IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_Int32_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), args, ref exc);
+            Il2CppException.RaiseExceptionIfNecessary(exc);
+        }
+
+        public unsafe virtual void Compress(bool isFinal)
+        {
+            void** args = stackalloc void*[] { &isFinal };
+            IntPtr exc = IntPtr.Zero;
+            IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr_Compress_Public_Virtual_Void_Boolean_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), args, ref exc);
+            Il2CppException.RaiseExceptionIfNecessary(exc);
+        }
     }
 }

@@ -37,5 +37,21 @@ namespace Konscious.Security.Cryptography
         /// Only wraps the given pointer. No native Blake2bSlow is constructed.
         /// </summary>
         public Blake2bSlow(IntPtr pointer) : base(pointer) { }
+
+        public unsafe Blake2bSlow(int hashBytes) : this(IL2CPP.il2cpp_object_new(Il2CppClassPointerStore<Blake2bSlow>.NativeClassPtr))
+        {
+            void** args = stackalloc void*[] { &hashBytes };
+            IntPtr exc = IntPtr.Zero;
+            IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_Int32_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), args, ref exc);
+            Il2CppException.RaiseExceptionIfNecessary(exc);
+        }
+
+        public unsafe virtual void Compress(bool isFinal)
+        {
+            void** args = stackalloc void*[] { &isFinal };
+            IntPtr exc = IntPtr.Zero;
+            IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr_Compress_Public_Virtual_Void_Boolean_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), args, ref exc);
+            Il2CppException.RaiseExceptionIfNecessary(exc);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Il2CppInterop.Runtime;
+using Il2CppInterop.Runtime.InteropTypes.Arrays;
 
 namespace Konscious.Security.Cryptography;
 
@@ -23,5 +24,13 @@ public abstract class HMACBlakeSimd : Il2CppSystem.Object
 	/// </summary>
 	public HMACBlakeSimd(IntPtr pointer) : base(pointer)
 	{
+	}
+
+	public unsafe static void Compress(Il2CppStructArray<byte> block, Il2CppStructArray<ulong> hash, Il2CppStructArray<ulong> counter, bool isFinal)
+	{
+		void** args = stackalloc void*[] { (void*)IL2CPP.Il2CppObjectBaseToPtr(block), (void*)IL2CPP.Il2CppObjectBaseToPtr(hash), (void*)IL2CPP.Il2CppObjectBaseToPtr(counter), &isFinal };
+		IntPtr exc = IntPtr.Zero;
+		IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr_Compress_Public_Static_Void_Il2CppStructArray_1_Byte_Il2CppStructArray_1_UInt64_Il2CppStructArray_1_UInt64_Boolean_0, IntPtr.Zero, args, ref exc);
+		Il2CppException.RaiseExceptionIfNecessary(exc);
 	}
 }
