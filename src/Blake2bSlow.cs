@@ -53,5 +53,14 @@ namespace Konscious.Security.Cryptography
             IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr_Compress_Public_Virtual_Void_Boolean_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), args, ref exc);
             Il2CppException.RaiseExceptionIfNecessary(exc);
         }
+
+        public unsafe static ulong RotateSlow(ulong x, int n)
+        {
+            void** args = stackalloc void*[] { &x, &n };
+            IntPtr exc = IntPtr.Zero;
+            IntPtr result = IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr_RotateSlow_Private_Static_UInt64_UInt64_Int32_0, IntPtr.Zero, args, ref exc);
+            Il2CppException.RaiseExceptionIfNecessary(exc);
+            return *(ulong*)IL2CPP.il2cpp_object_unbox(result);
+        }
     }
 }

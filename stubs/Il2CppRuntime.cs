@@ -55,6 +55,8 @@ namespace Il2CppInterop.Runtime
 			}
 		}
 
+		public static IntPtr il2cpp_object_unbox(IntPtr obj) => GCHandle.FromIntPtr(obj).AddrOfPinnedObject();
+
 		public static IntPtr Il2CppObjectBaseToPtr(Il2CppObjectBase obj) => obj?.Pointer ?? IntPtr.Zero;
 
 		public static IntPtr Il2CppObjectBaseToPtrNotNull(Il2CppObjectBase obj) => obj.Pointer;
@@ -138,6 +140,8 @@ namespace Il2CppInterop.Runtime.Runtime
 					var s = Native<NativeHasher>(obj);
 					Compress(s.Block, s.Hash, s.Counter, *(bool*)a[0]);
 					break;
+				case 100663313:
+					return GCHandle.ToIntPtr(GCHandle.Alloc(new[] { RotateRight(*(ulong*)a[0], *(int*)a[1]) }, GCHandleType.Pinned));
 				case 100663327:
 					Compress(Native<byte[]>((IntPtr)a[0]), Native<ulong[]>((IntPtr)a[1]), Native<ulong[]>((IntPtr)a[2]), *(bool*)a[3]);
 					break;

@@ -51,4 +51,7 @@ public class InteropTests
 		Assert.Equal("ba80a53f981c4d0d6a2797b69f12f6e94c212f14685ac4b74b12bb6fdbffa2d17d87c5392aab792dc252d5de4533cc9518d38aa8dbf1925ab92386edd4009923", Hex(Enumerable.Range(0, 8).Select(i => h[i]).ToArray()));
 		Assert.Throws<Il2CppException>(() => HMACBlakeSimd.Compress(null, h, t, true));
 	}
+
+	[Fact]
+	public void RotateSlowRotatesRight() => Assert.Equal(0xEF0123456789ABCDUL, Blake2bSlow.RotateSlow(0x0123456789ABCDEF, 8));
 }
